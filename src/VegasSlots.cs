@@ -464,6 +464,20 @@ public class VegasSlots : MonoBehaviour
 	public void PayTable2(){
 	(clickObj [5].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[2];
 	}
+
+	// The one setting kept is the sound, the same "Sound" flag that the lobby's sound button flips.
+	public void Settings()
+	{
+		GetComponent<AudioSource>().PlayOneShot(klip);
+		if (PlayerPrefs.GetInt("Sound") == 1)
+		{
+			PlayerPrefs.SetInt("Sound", 0);
+			AudioListener.volume = 0;
+		}else{
+			PlayerPrefs.SetInt("Sound", 1);
+			AudioListener.volume = 100;
+		}
+	}
 				
 	public void UpdateTotalWin(TextMesh text)
 	{
@@ -900,9 +914,8 @@ poradie++;
 					}
 					
 
-					// A 2-of-a-kind value is tested without checking the run length, so icons with
-					// xTwo set pay at least that, later overwritten by a longer run.
-					if(iconInfo[payoutInfo.ID].xTwo > 0)													//If we get more than 0 against payout ID then we can Payout..hurah
+					// The 2-of-a-kind value pays a run of two, as the branches below check their counts.
+					if(payoutInfo.amount == 2 && iconInfo[payoutInfo.ID].xTwo > 0)													//If we get more than 0 against payout ID then we can Payout..hurah
 						if(iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Normal || iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Wild)
 					{
 						// Line win is the icon multiplier times the per-line bet, e.g. xThree 5 at
@@ -1243,15 +1256,13 @@ poradie++;
 	
 	#region Utility
     /// <summary>
-    /// Fisher-Yates-style shuffle in place, but Random.Range(0, i) with int arguments excludes i,
-    /// so an element is never left in its own slot on a swap step; with one element or an empty
-    /// array the loop does nothing.
+    /// Fisher-Yates shuffle in place; with one element or an empty array the loop does nothing.
     /// </summary>
     public void RandomArrangement(float[] values)													//This function simply randomises array values
         {
         for (int i = values.Length - 1; i > 0; i--) {
-			// The upper bound is exclusive for the int overload, so r runs from 0 to i-1.
-			int r = Random.Range(0, i);
+			// The upper bound is exclusive for the int overload, so r runs from 0 to i.
+			int r = Random.Range(0, i + 1);
 				float tmp = values[i];
 				values[i] = values [r];
 				values[r] = tmp;
@@ -1590,10 +1601,9 @@ poradie++;
 						int iconID;																			
 						while(true)																			//Until we have gotten a value greater than the random amount (between 0 and 1)
 						{
-							// The int overload of Random.Range excludes the maximum, so the last
-							// entry of iconInfo is never picked here; it can only appear through
-							// prevFaceIcons.
-							iconID = Random.Range(0, iconInfo.Length - 1);									//They are currently equal chance to show up, because if we don't icons like
+							// The int overload of Random.Range excludes the maximum, so every entry
+							// of iconInfo can be picked.
+							iconID = Random.Range(0, iconInfo.Length);									//They are currently equal chance to show up, because if we don't icons like
 							// Acceptance chance is 1 / (frequency + 1): frequency 0 always
 							// accepts, frequency 3 accepts one draw in four, so a higher frequency
 							// value makes the icon rarer.
@@ -1683,9 +1693,9 @@ poradie++;
         
     public void AddCoins(float amount, bool increment)														//Called from external script (UserData.cs)
         {
-		// The bet index goes to UserData with the amount.
+		// The bet step, counted from 1, sets how fast UserData counts the amount up.
 		if(userData)
-			userData.AddCoins(amount, increment, (int)currentBet);
+			userData.AddCoins(amount, increment, (int)currentBet + 1);
         
         // Totals all payouts since the last spin for the win display.
         totalPayout += amount;
