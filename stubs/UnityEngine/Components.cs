@@ -1,6 +1,6 @@
 // Stands in for Unity's engine (UnityEngine): the built-in components that the game scripts use.
 // Nothing is drawn or heard: what they are given is kept for the host to read.
-using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -78,11 +78,11 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public AudioRolloffMode rolloffMode { get; set; }
 		public float panLevel { get; set; } = 1;
-		/// <summary>The last clip played with PlayOneShot.</summary>
-		public AudioClip lastOneShot { get; private set; }
+		/// <summary>The clips played with PlayOneShot, in turn.</summary>
+		public List<AudioClip> oneShots { get; } = new List<AudioClip>();
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
 	}
 
 	public static class AudioListener
