@@ -28,7 +28,7 @@ public static class Levels
 		return Make(name, x, y, 0, parent).AddComponent<TextMesh>();
 	}
 
-	static GameObject Sprite(string name, float x, float y, float z = 0, Transform parent = null)
+	static GameObject SpriteObject(string name, float x, float y, float z = 0, Transform parent = null)
 	{
 		GameObject go = Make(name, x, y, z, parent);
 		go.AddComponent<SpriteRenderer>().sprite = Blank(name);
@@ -38,7 +38,7 @@ public static class Levels
 	/// <summary>A sprite that takes clicks.</summary>
 	static GameObject Button(string name, float x, float y)
 	{
-		GameObject go = Sprite(name, x, y);
+		GameObject go = SpriteObject(name, x, y);
 		go.AddComponent<BoxCollider>();
 		return go;
 	}
@@ -54,8 +54,14 @@ public static class Levels
 	/// <summary>The three full-screen ad stand-ins, in the order of the rotation.</summary>
 	static GameObject[] Ads()
 	{
-		return new[] { Make("AppLovin", 0, 0), Make("Chartboost", 0, 0), Make("Unity Ads", 0, 0) }
-			.Select((go, i) => { go.AddComponent(new[] { "Applovin_example", "Charboost", "UnityAdsExample" }[i]); return go; }).ToArray();
+		return new[] { Ad<Applovin_example>("AppLovin"), Ad<Charboost>("Chartboost"), Ad<UnityAdsExample>("Unity Ads") };
+	}
+
+	static GameObject Ad<T>(string name) where T : Component
+	{
+		GameObject go = Make(name, 0, 0);
+		go.AddComponent<T>();
+		return go;
 	}
 
 	static GameObject UserDataPrefab()
@@ -66,7 +72,7 @@ public static class Levels
 		data.coinText = Text("Coins", -6, 4.5f, go.transform);
 		data.levelText = Text("Level", 0, 4.5f, go.transform);
 		data.expText = Text("Experience", 4, 4.5f, go.transform);
-		data.expBar = Sprite("Experience bar", 4, 4, 0, go.transform).GetComponent<SpriteRenderer>();
+		data.expBar = SpriteObject("Experience bar", 4, 4, 0, go.transform).GetComponent<SpriteRenderer>();
 		data.audioInfo = new[] { new AudioInfo { clipName = "coin count", audioVolume = 1, audioClip = Clip("coin count") } };
 		return go;
 	}
@@ -152,7 +158,7 @@ public static class Levels
 		string[] displays = { "Lines", "Bet", "Total bet", "Win" };
 		slots.displayInfo = displays.Select((name, i) => new DisplayInfo { textObject = Text(name, -4.5f + 3 * i, -2.5f), functionType = (DisplayInfo.FunctionType)i }).ToArray();
 
-		slots.scatterObject = Sprite("Free spins", 5, 2);
+		slots.scatterObject = SpriteObject("Free spins", 5, 2);
 		slots.scatterCountObject = Text("Free spins left", 5, 1.5f, slots.scatterObject.transform);
 		slots.scatterObject.SetActive(false);
 		slots.coinShower = Make("Coin shower", 0, 3).AddComponent<ParticleSystem>();
@@ -162,12 +168,12 @@ public static class Levels
 		GameObject bonusCamera = Camera("Bonus Camera", 100, false);
 		slots.bonusovaKamera = bonusCamera;
 		slots.bonusInfo = new BonusInfo {
-			bonusText = Sprite("Bonus word", 0, 3),
-			bonusBackground = Sprite("Bonus background", 100, 0, 1),
+			bonusText = SpriteObject("Bonus word", 0, 3),
+			bonusBackground = SpriteObject("Bonus background", 100, 0, 1),
 			bonusAmountText = Text("Picks left", 100, 3),
 			bonusCamera = bonusCamera.GetComponent<Camera>(),
 			winningAmounts = new float[] { 5, 10, 25 },
-			fadeObjects = new[] { Sprite("Machine frame", 0, 0, 1).GetComponent<SpriteRenderer>() },
+			fadeObjects = new[] { SpriteObject("Machine frame", 0, 0, 1).GetComponent<SpriteRenderer>() },
 		};
 		slots.bonusInfo.bonusText.AddComponent<Animation>();
 		slots.bonusInfo.bonusBackground.AddComponent<AudioSource>();
@@ -178,18 +184,18 @@ public static class Levels
 			item.renderer.enabled = item.collider.enabled = false;
 			return new BonusItemInfo { @object = item };
 		}).ToArray();
-		slots.pokerka = Sprite("Dealer", 100, 2);
+		slots.pokerka = SpriteObject("Dealer", 100, 2);
 		slots.pokerka.AddComponent<Animator>();
-		slots.noty = new[] { Sprite("Note 1", 97, 3), Sprite("Note 2", 103, 3) };
+		slots.noty = new[] { SpriteObject("Note 1", 97, 3), SpriteObject("Note 2", 103, 3) };
 		foreach(GameObject note in slots.noty)
 			note.AddComponent<Animator>();
-		slots.xp = Sprite("Experience bonus", -5, 2);
+		slots.xp = SpriteObject("Experience bonus", -5, 2);
 		slots.xp.AddComponent<Animator>();
 		slots.xp.AddComponent<AudioSource>();
 
 		// The pay table lies nearer the camera than the buttons.
 		slots.payTab = Make("Pay table screen", 0, 0, -1);
-		Sprite("Pay table2", -0.5f, 0, -1, slots.payTab.transform).AddComponent<BoxCollider>().transform.localScale = new Vector3(5, 3, 1);
+		SpriteObject("Pay table2", -0.5f, 0, -1, slots.payTab.transform).AddComponent<BoxCollider>().transform.localScale = new Vector3(5, 3, 1);
 		slots.payTab.SetActive(false);
 		slots.adddmob = Make("Banner", 0, -4.5f);
 		slots.adddmob.AddComponent<AdMobBanner>();
