@@ -88,8 +88,11 @@ public static class Commands
 	{
 		var text = new StringBuilder("== " + Application.loadedLevelName + " ==\n");
 		foreach(GameObject go in Host.Objects)
-			if(go.GetComponent<TextMesh>() && !string.IsNullOrEmpty(go.GetComponent<TextMesh>().text) && Visible(go))
-				text.Append(go.name + ": " + go.GetComponent<TextMesh>().text + "\n");
+		{
+			var mesh = go.GetComponent<TextMesh>();
+			if(mesh && !string.IsNullOrEmpty(mesh.text) && Visible(go))
+				text.Append(go.name + ": " + mesh.text + "\n");
+		}
 		var slots = Host.Objects.Select(o => o.GetComponent<VegasSlots>()).FirstOrDefault(s => s);
 		if(slots && slots.camera.enabled && slots.reelInfo.All(r => r.reel.activeInHierarchy))
 		{
