@@ -152,8 +152,9 @@ public static class Levels
 		slots.buttonInfo = buttons.Select((name, i) => new ButtonInfo { sprite = Button(name, 6 - 1.5f * i, -3.5f), functionType = (ButtonInfo.FunctionType)i }).ToArray();
 		slots.clickObj = new[] { 8, 2, 1, 4, 3, 5, 6, 0 }.Select(i => slots.buttonInfo[i].sprite).ToArray();
 		slots.spinTlacitko = slots.buttonInfo[0].sprite;
-		slots.sprajty = new[] { "plus", "minus", "pay table", "max bet", "lobby", "spin" }.Select(n => Blank(n + " pressed")).ToArray();
-		slots.sprajty2 = new[] { "plus", "minus", "pay table", "max bet", "lobby", "spin" }.Select(Blank).ToArray();
+		string[] pressable = { "plus", "minus", "pay table", "max bet", "lobby", "spin" };
+		slots.sprajty = pressable.Select(n => Blank(n + " pressed")).ToArray();
+		slots.sprajty2 = pressable.Select(Blank).ToArray();
 		slots.spiny = new[] { Blank("autospin off"), Blank("autospin on") };
 		string[] displays = { "Lines", "Bet", "Total bet", "Win" };
 		slots.displayInfo = displays.Select((name, i) => new DisplayInfo { textObject = Text(name, -4.5f + 3 * i, -2.5f), functionType = (DisplayInfo.FunctionType)i }).ToArray();

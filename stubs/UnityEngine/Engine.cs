@@ -131,7 +131,7 @@ namespace UnityEngine
 			try { levels[level](); }
 			finally { building = false; }
 			Application.loadedLevelName = level;
-			foreach(MonoBehaviour script in Scripts(objects.ToArray()))
+			foreach(MonoBehaviour script in Scripts(objects))
 				Awake(script);
 		}
 
@@ -149,6 +149,7 @@ namespace UnityEngine
 			timers.RemoveAll(t => t.owner.destroyed);
 		}
 
+		/// <summary>A snapshot, so that scripts may add or destroy objects while it is walked.</summary>
 		static IEnumerable<MonoBehaviour> Scripts(IEnumerable<GameObject> from)
 		{
 			return from.SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray();
@@ -163,7 +164,7 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			frame++;
-			var scripts = Scripts(objects.ToArray());
+			var scripts = Scripts(objects);
 			foreach(MonoBehaviour script in scripts)
 				if(!script.started && Runs(script))
 				{
@@ -178,7 +179,7 @@ namespace UnityEngine
 				if(timers.Contains(timer))
 					Fire(timer);
 			Host.Labels.Clear();
-			foreach(MonoBehaviour script in Scripts(objects.ToArray()))
+			foreach(MonoBehaviour script in Scripts(objects))
 				if(Runs(script))
 					Call(script, "OnGUI");
 			Input.down = false;
