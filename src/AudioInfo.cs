@@ -4,10 +4,10 @@ using UnityEngine;
 public class AudioInfo {
 	public string clipName;
 	/// <summary>
-	/// The Inspector limits volume to 0-100, while UserData copies it straight into
-	/// AudioSource.volume.
+	/// The Inspector limits volume to 0-1, the range of AudioSource.volume, into which UserData
+	/// copies it.
 	/// </summary>
-	[Range(0,100)]
+	[Range(0,1)]
 	public float audioVolume;
 	public AudioClip audioClip;
 }

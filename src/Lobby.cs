@@ -47,7 +47,7 @@ public class Lobby : MonoBehaviour
 
 		if(soundd == 1 ){
 
-			AudioListener.volume = 100; 
+			AudioListener.volume = 1; 
 			// zvuky is indexed by the sound flag, so it needs sprite 0 for off and sprite 1 for
 			// on.
 			clickedObj[5].GetComponent<SpriteRenderer>().sprite = zvuky[soundd];
@@ -142,7 +142,7 @@ public class Lobby : MonoBehaviour
 			PlayerPrefs.SetInt("Sound",soundd);
 		}else{ 
 			soundd = 1;
-			AudioListener.volume = 100;
+			AudioListener.volume = 1;
 			clickedObj[5].GetComponent<SpriteRenderer>().sprite = zvuky[soundd];
 			PlayerPrefs.SetInt("Sound",soundd);
 		}

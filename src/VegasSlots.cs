@@ -182,7 +182,7 @@ public class VegasSlots : MonoBehaviour
 		
 		
 		if (PlayerPrefs.GetInt("Sound") == 1)
-			AudioListener.volume =  100;
+			AudioListener.volume =  1;
 		else{
 			AudioListener.volume = 0;
 		}
@@ -255,7 +255,7 @@ public class VegasSlots : MonoBehaviour
 
 			if (Input.GetKeyDown (KeyCode.Escape)) {
 					StartCoroutine (showAdd ());
-			Application.LoadLevel("Lobby");
+			Invoke("Lobby2",0.3f);
 
 		
 		}
@@ -442,7 +442,7 @@ public class VegasSlots : MonoBehaviour
     {
 		StartCoroutine (showAdd ());
 		GetComponent<AudioSource>().PlayOneShot(klip);
-		Invoke("Lobby2",0.1f);
+		Invoke("Lobby2",0.3f);
 		
 		(clickObj [0].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty[4];
 	}
@@ -475,7 +475,7 @@ public class VegasSlots : MonoBehaviour
 			AudioListener.volume = 0;
 		}else{
 			PlayerPrefs.SetInt("Sound", 1);
-			AudioListener.volume = 100;
+			AudioListener.volume = 1;
 		}
 	}
 				

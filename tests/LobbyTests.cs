@@ -11,7 +11,7 @@ public class LobbyTests
 		Assert.True(GameObject.Find("UserData(Clone)"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
 		Assert.Equal(0, PlayerPrefs.GetInt("ad"));
-		Assert.Equal(100, AudioListener.volume);
+		Assert.Equal(1, AudioListener.volume);
 		Assert.Equal("sound on", Game.Sprite("Zvuk"));
 	}
 
@@ -77,7 +77,7 @@ public class LobbyTests
 		Game.Click("Zvuk");
 		Host.Wait(1.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.Equal(100, AudioListener.volume);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]

@@ -267,10 +267,11 @@ public class SlotTests
 	{
 		Game.Start("CherryPop");
 		Game.Click("Lobby");
-		Host.Wait(0.2f);
+		Host.Wait(0.3f);
 		Assert.Equal("Lobby", Application.loadedLevelName);
 		Game.Start("CherryPop");
 		Host.Press(KeyCode.Escape);
+		Host.Wait(0.3f);
 		Assert.Equal("Lobby", Application.loadedLevelName);
 	}
 
@@ -296,7 +297,7 @@ public class SlotTests
 		Assert.Equal(0, AudioListener.volume);
 		Game.Click("Settings");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
-		Assert.Equal(100, AudioListener.volume);
+		Assert.Equal(1, AudioListener.volume);
 	}
 
 	[Fact]
