@@ -11,12 +11,12 @@ static class Game
 {
 	public const string Top = "bell seven bell seven bell", Bottom = "seven bell seven bell seven";
 
-	/// <summary>A new engine with an empty save (filled first by save, where given), the level loaded and its first 0.3 s played, the same every time.</summary>
-	public static void Start(string level, Action save = null)
+	/// <summary>A new engine with an empty save (or the one kept in prefsFile; filled first by save, where given), the level loaded and its first 0.3 s played, the same every time.</summary>
+	public static void Start(string level, Action save = null, string prefsFile = null)
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		UnityEngine.Random.seed = 1;
-		Host.Reset(null);
+		Host.Reset(prefsFile);
 		save?.Invoke();
 		Levels.Register();
 		Host.Load(level);

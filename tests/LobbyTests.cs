@@ -86,20 +86,14 @@ public class LobbyTests
 		string file = Path.GetTempFileName();
 		try
 		{
-			Host.Reset(file);
-			Levels.Register();
-			Host.Load("CherryPop");
-			Host.Wait(0.3f);
+			Game.Start("CherryPop", prefsFile: file);
 			Assert.True(Game.Printed("Ad: AppLovin full screen"));
 			Game.Click("Pay table");
 			Game.Click("Pay table2");
 			Host.Wait(0.3f);
 			Assert.True(Game.Printed("Ad: Chartboost full screen"));
 
-			Host.Reset(file);
-			Levels.Register();
-			Host.Load("CherryPop");
-			Host.Wait(0.3f);
+			Game.Start("CherryPop", prefsFile: file);
 			Assert.Equal(new[] { "Ad: Unity Ads full screen" }, Host.Printed);
 		}
 		finally { File.Delete(file); }
