@@ -444,11 +444,11 @@ public class VegasSlots : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(klip);
 		Invoke("Lobby2",0.3f);
 		
-		(clickObj [0].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty[4];
+		clickObj [0].GetComponent<SpriteRenderer>().sprite = sprajty[4];
 	}
 
 	public void Lobby2(){
-		(clickObj [0].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[4];
+		clickObj [0].GetComponent<SpriteRenderer>().sprite = sprajty2[4];
 		Application.LoadLevel ("Lobby"); 
 
 			}
@@ -458,11 +458,11 @@ public class VegasSlots : MonoBehaviour
 		GetComponent<AudioSource>().PlayOneShot(klip);
 		payTab.SetActive (true);		
 		Invoke("PayTable2",0.1f);
-		(clickObj [5].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty[2];
+		clickObj [5].GetComponent<SpriteRenderer>().sprite = sprajty[2];
 	}
 
 	public void PayTable2(){
-	(clickObj [5].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[2];
+	clickObj [5].GetComponent<SpriteRenderer>().sprite = sprajty2[2];
 	}
 
 	// The one setting kept is the sound, the same "Sound" flag that the lobby's sound button flips.
@@ -525,11 +525,11 @@ public class VegasSlots : MonoBehaviour
                 	if(buttonInfo [ID].functionType == ButtonInfo.FunctionType.Spin) {
                 			if (autospin) {
 									autospin = false;
-                        		((SpriteRenderer) spinTlacitko.GetComponent (typeof(SpriteRenderer))).sprite= spiny [0];
+                        		spinTlacitko.GetComponent<SpriteRenderer>().sprite= spiny [0];
                         			CancelInvoke ("spinovani");
 								} else {
 									autospin = true;
-                       		((SpriteRenderer) spinTlacitko.GetComponent (typeof(SpriteRenderer))).sprite= spiny [1];
+                       		spinTlacitko.GetComponent<SpriteRenderer>().sprite= spiny [1];
 									InvokeRepeating ("spinovani",0,4.5f);
                         }
                 	}
@@ -595,12 +595,12 @@ public class VegasSlots : MonoBehaviour
 			UpdateText();
 			SetVisuals();
 			Invoke("MaxBet2",0.1f);
-			(clickObj [6].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty[3];
+			clickObj [6].GetComponent<SpriteRenderer>().sprite = sprajty[3];
 		}
 	}
 
 	public void MaxBet2(){
-		(clickObj [6].gameObject.GetComponent(typeof (SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[3];
+		clickObj [6].GetComponent<SpriteRenderer>().sprite = sprajty2[3];
 	}
 	
 
@@ -665,7 +665,7 @@ public class VegasSlots : MonoBehaviour
 			}
 
 			if(!spinMove)
-				(clickObj[7].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = spiny[1];
+				clickObj[7].GetComponent<SpriteRenderer>().sprite = spiny[1];
 
 		counter++;
 
@@ -686,10 +686,10 @@ public class VegasSlots : MonoBehaviour
 		int poradie = PlayerPrefs.GetInt ("ad");
 
 			if(poradie == 0) 
-				(reklamy [poradie].GetComponent(typeof(Applovin_example)) as Applovin_example).showAddFullScreen ();
+				reklamy [poradie].GetComponent<Applovin_example>().showAddFullScreen ();
 
 			if(poradie == 1) 
-				(reklamy [poradie].GetComponent(typeof(Charboost)) as Charboost).ShowCharboostAd (); 
+				reklamy [poradie].GetComponent<Charboost>().ShowCharboostAd (); 
 
 if(poradie == 2) 
 reklamy [poradie].SendMessage("ShowUnityAd"); 
@@ -703,7 +703,7 @@ poradie++;
 
 	public void Spin2()
     {
-		(clickObj[7].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[5];
+		clickObj[7].GetComponent<SpriteRenderer>().sprite = sprajty2[5];
 	}
 
     public void StorePreviousFaceIcons()
@@ -1131,7 +1131,7 @@ poradie++;
         if(scatterObject.activeSelf == false)
         {
             autospin = false;
-            ((SpriteRenderer) spinTlacitko.GetComponent (typeof(SpriteRenderer))).sprite= spiny [0];
+            spinTlacitko.GetComponent<SpriteRenderer>().sprite= spiny [0];
             CancelInvoke ("spinovani");
             scatterObject.SetActive(true);
         }
@@ -1159,7 +1159,7 @@ poradie++;
 
 
                 autospin = true;
-                ((SpriteRenderer) spinTlacitko.GetComponent (typeof(SpriteRenderer))).sprite= spiny [1];
+                spinTlacitko.GetComponent<SpriteRenderer>().sprite= spiny [1];
                 InvokeRepeating ("spinovani",0,4.5f);
                 scatterObject.SetActive(false);
             }
@@ -1170,9 +1170,9 @@ poradie++;
 
     public void bonuss()
     {
-		((Camera)gameObject.GetComponent (typeof(Camera))).enabled = false;
+		gameObject.GetComponent<Camera>().enabled = false;
 		
-		((Camera)bonusovaKamera.GetComponent (typeof(Camera))).enabled = true;
+		bonusovaKamera.GetComponent<Camera>().enabled = true;
 		pokerka.GetComponent<Animator>().Play("pokerka2");
 
 		for(int x = 0; x < noty.Length; x++)
@@ -1282,8 +1282,8 @@ poradie++;
 	}
 
 	public void EndBonusGame2(){
-		((Camera)gameObject.GetComponent (typeof(Camera))).enabled = true;
-		((Camera)bonusovaKamera.GetComponent (typeof(Camera))).enabled = false;
+		gameObject.GetComponent<Camera>().enabled = true;
+		bonusovaKamera.GetComponent<Camera>().enabled = false;
 		bonusovaKamera.audio.Stop();
 		
 		foreach(GameObject note in noty)
@@ -1353,13 +1353,13 @@ poradie++;
 		SetVisuals();
 		
 		GetComponent<AudioSource>().PlayOneShot(klip);
-		(clickObj[1].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty[0];
+		clickObj[1].GetComponent<SpriteRenderer>().sprite = sprajty[0];
 		Invoke("Plusko",0.1f);
 		}
 	}
 
 	public void Plusko(){
-		(clickObj[1].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[0];
+		clickObj[1].GetComponent<SpriteRenderer>().sprite = sprajty2[0];
 	}
         
         public void DecreaseLines()
@@ -1376,13 +1376,13 @@ poradie++;
 		SetVisuals();
 		
 		GetComponent<AudioSource>().PlayOneShot(klip);
-		(clickObj[2].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty[1];
+		clickObj[2].GetComponent<SpriteRenderer>().sprite = sprajty[1];
 		Invoke("Minusko",0.1f);
 		}
 	}
 	
 	public void Minusko(){
-		(clickObj[2].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[1];
+		clickObj[2].GetComponent<SpriteRenderer>().sprite = sprajty2[1];
 	}
     public void SetVisuals()
     {
@@ -1414,13 +1414,13 @@ poradie++;
         	UpdateText();
         
 		GetComponent<AudioSource>().PlayOneShot(klip);
-		(clickObj[3].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty[0];
+		clickObj[3].GetComponent<SpriteRenderer>().sprite = sprajty[0];
 		Invoke("Plusko2",0.1f);
 		}
 	}
 
 	public void Plusko2(){
-		(clickObj[3].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[0];
+		clickObj[3].GetComponent<SpriteRenderer>().sprite = sprajty2[0];
 	}
         
     public void DecreaseBet()
@@ -1435,13 +1435,13 @@ poradie++;
 		UpdateText();
         
 		GetComponent<AudioSource>().PlayOneShot(klip);
-		(clickObj[4].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty[1];
+		clickObj[4].GetComponent<SpriteRenderer>().sprite = sprajty[1];
 		Invoke("Minusko2",0.1f);
 		}
 	}
 
 	public void Minusko2(){
-		(clickObj[4].gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = sprajty2[1];
+		clickObj[4].GetComponent<SpriteRenderer>().sprite = sprajty2[1];
 	}
 	#endregion
 
@@ -1508,9 +1508,9 @@ poradie++;
 	
     public void LineVisuals(int ID)																			//Set parent lines segments up from left to right
 		{
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f, 0, -0.5f));
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[0])]);
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f, 0, -0.5f));
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[0])]);
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 		Transform previousObject = null;
 		previousObject = linesInfo.lineInfo[ID].lineParent.transform;
 			for(int i = 0; i < 5; i++) {
@@ -1519,15 +1519,15 @@ poradie++;
 				// the last reel.
 				currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 				currentObject.renderer.material = (previousObject.gameObject.renderer.sharedMaterial);
-                ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
-                ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                currentObject.GetComponent<LineRenderer>().SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
+                currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 
 				if(i < 4) {
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i+1])]);
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                    currentObject.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i+1])]);
+                    currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 				}else {
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])] + new Vector3(5, 0, 0));
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                    currentObject.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])] + new Vector3(5, 0, 0));
+                    currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 			}
 				
 				previousObject = currentObject;
@@ -1536,23 +1536,23 @@ poradie++;
 	
     public void ReverseLineVisuals(int ID)																	//Set parent lines segments up from right to left
 		{		
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f, 0, 0.5f));
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[4])]);
-        ((LineRenderer)linesInfo.lineInfo[ID].lineParent.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f, 0, 0.5f));
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[4])]);
+        linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 		Transform previousObject = null;
 		previousObject = linesInfo.lineInfo[ID].lineParent.transform;
 			for(int i = 4; i > -1; i--) {
 				Transform currentObject = null;
 				currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);																				
-                ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
-                ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                currentObject.GetComponent<LineRenderer>().SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
+                currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
                 currentObject.renderer.sharedMaterial = (previousObject.renderer.sharedMaterial);
                 if(i > 0) {
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i-1])]);
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                    currentObject.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i-1])]);
+                    currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 			} else {
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])] - new Vector3(5, 0, 0));
-                    ((LineRenderer)currentObject.GetComponent(typeof(LineRenderer))).SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
+                    currentObject.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])] - new Vector3(5, 0, 0));
+                    currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
 			}
 				
 				previousObject = currentObject;
