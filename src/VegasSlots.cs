@@ -103,7 +103,7 @@ public class VegasSlots : MonoBehaviour
 	/// <summary>
 	/// Index into betAmounts, not an amount: 3 selects the fourth entry.
 	/// </summary>
-	float currentBet = 3;
+	int currentBet = 3;
 
 	float fadeValue = 1;
 
@@ -152,9 +152,7 @@ public class VegasSlots : MonoBehaviour
 	public void spinovani()
 	{
 
-			// currentBet is a float used as an index into betAmounts, so it must stay a whole
-			// number within the array.
-			Spin (lineCount*betAmounts[(int)currentBet]);
+			Spin (lineCount*betAmounts[currentBet]);
 
 
 		GetComponent<AudioSource> ().PlayOneShot (klip);
@@ -435,7 +433,7 @@ public class VegasSlots : MonoBehaviour
 	
 	public void UpdateBetAmount(TextMesh text)
         {
-        	text.text = betAmounts[(int)currentBet].ToString();
+        	text.text = betAmounts[currentBet].ToString();
         }
 
     public void Lobby()
@@ -489,7 +487,7 @@ public class VegasSlots : MonoBehaviour
 
     public void UpdateTotalBet(TextMesh text)
         {
-			float total = (lineCount * betAmounts[(int)currentBet]);
+			float total = (lineCount * betAmounts[currentBet]);
 			text.text = total.ToString();
 		}
 
@@ -588,7 +586,7 @@ public class VegasSlots : MonoBehaviour
 			lineCount = linesInfo.lineInfo.Length;
 			currentBet = maxBet;
 		
-			Spin(lineCount*betAmounts[(int)currentBet]);
+			Spin(lineCount*betAmounts[currentBet]);
 		
 			GetComponent<AudioSource>().PlayOneShot(klip);
 		
@@ -636,7 +634,7 @@ public class VegasSlots : MonoBehaviour
 					userData.fluxCoins = userData.coins;
 					// Experience is granted from the bet size even on a free scatter spin, where
 					// the deduction passed in is 0.
-					userData.AddExperience(betAmounts[(int)currentBet]*lineCount);
+					userData.AddExperience(betAmounts[currentBet]*lineCount);
 			
 
 
@@ -920,7 +918,7 @@ poradie++;
 					{
 						// Line win is the icon multiplier times the per-line bet, e.g. xThree 5 at
 						// bet 2 pays 10 on that line.
-						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xTwo * betAmounts[(int)currentBet];
+						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xTwo * betAmounts[currentBet];
 						linesInfo.lineInfo[currentLine].winner = true;
 						// winningIconIDs hold row indexes, 0 to 2, for each reel in payout order,
 						// used later to mark slots to animate.
@@ -949,7 +947,7 @@ poradie++;
                 				}
 					if(iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Normal || iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Wild)
 					{
-						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xThree * betAmounts[(int)currentBet];
+						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xThree * betAmounts[currentBet];
 						linesInfo.lineInfo[currentLine].winner = true;
 						linesInfo.lineInfo[currentLine].winningIconIDs = new int[3];
 						if(payoutOrder == PayoutOrder.fromLeft)	{
@@ -976,7 +974,7 @@ poradie++;
 					}
 					if(iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Normal || iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Wild)
 					{
-						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xFour * betAmounts[(int)currentBet];
+						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xFour * betAmounts[currentBet];
 						linesInfo.lineInfo[currentLine].winner = true;
 						linesInfo.lineInfo[currentLine].winningIconIDs = new int[4];
 						if(payoutOrder == PayoutOrder.fromLeft)	{
@@ -1004,7 +1002,7 @@ poradie++;
 					}
 					if(iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Normal || iconInfo[payoutInfo.ID].iconType == IconInfo.IconType.Wild)
 					{
-						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xFive * betAmounts[(int)currentBet];
+						linesInfo.lineInfo[currentLine].winningValue = iconInfo[payoutInfo.ID].xFive * betAmounts[currentBet];
 						linesInfo.lineInfo[currentLine].winner = true;
 						linesInfo.lineInfo[currentLine].winningIconIDs = new int[5];
 						if(payoutOrder == PayoutOrder.fromLeft)	{
@@ -1249,7 +1247,7 @@ poradie++;
 			bonusInfo.bonusItemInfo[ID].@object.collider.enabled = true;
 			// Prize values scale with the bet step in use when the bonus starts; winningAmounts
 			// must have at least as many entries as bonusItemInfo.
-			bonusInfo.bonusItemInfo[ID].@object.GetComponent<BonusObjectValue>().Value = bonusInfo.winningAmounts[ID] * betAmounts[(int)currentBet];
+			bonusInfo.bonusItemInfo[ID].@object.GetComponent<BonusObjectValue>().Value = bonusInfo.winningAmounts[ID] * betAmounts[currentBet];
 		}
 	}
 	#endregion
@@ -1695,7 +1693,7 @@ poradie++;
         {
 		// The bet step, counted from 1, sets how fast UserData counts the amount up.
 		if(userData)
-			userData.AddCoins(amount, increment, (int)currentBet + 1);
+			userData.AddCoins(amount, increment, currentBet + 1);
         
         // Totals all payouts since the last spin for the win display.
         totalPayout += amount;
