@@ -27,9 +27,7 @@ public class Lobby : MonoBehaviour
 	/// </summary>
 	public IEnumerator Start () {
 		yield return new WaitForSeconds(0.10f);
-		GameObject data = null;
-		if(GameObject.Find("UserData(Clone)"))
-			data = GameObject.Find("UserData(Clone)");
+		GameObject data = GameObject.Find("UserData(Clone)");
 
 		// Only one UserData clone is spawned; returning to this scene reuses the existing one.
 		if(data == null)
@@ -61,8 +59,7 @@ public class Lobby : MonoBehaviour
 	public void Update () {
 
 
-		Ray ray;
-		ray = camera.ScreenPointToRay(Input.mousePosition);
+		Ray ray = camera.ScreenPointToRay(Input.mousePosition);
 		// Only objects within 100 units of the camera register a click, and names must match
 		// exactly.
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast (ray, out hit, 100)) {

@@ -167,11 +167,7 @@ public class VegasSlots : MonoBehaviour
 		
 		//Caching this should improve performance since we are doing it a lot.
 		
-		GameObject tempObj = null;
-		if(GameObject.Find("UserData(Clone)")){
-			
-					tempObj = GameObject.Find("UserData(Clone)");
-			}
+		GameObject tempObj = GameObject.Find("UserData(Clone)");
 		if(tempObj == null){
 					
 			Instantiate(userData2,transform.position,transform.rotation);
@@ -223,8 +219,6 @@ public class VegasSlots : MonoBehaviour
 	#region Update
 	void Update()
 	{
-        bool ci = true;
-
 		// A drag longer than five moved frames counts as a swipe, started on release.
 		if (Input.touchCount > 0)
 			if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -241,7 +235,7 @@ public class VegasSlots : MonoBehaviour
 		}
 
 		if (Input.touchCount > 0)
-			if (Input.GetTouch (0).phase == TouchPhase.Ended && Moved == ci) {
+			if (Input.GetTouch (0).phase == TouchPhase.Ended && Moved) {
 			
 			Moved = false;
 			CounterAkce = 0;
@@ -342,7 +336,7 @@ public class VegasSlots : MonoBehaviour
 			if(userData.fluxCoins != userData.coins && !coinShower.enableEmission) //Play some coin fountains!
 				coinShower.enableEmission = true;
 			
-			if(userData.fluxCoins == userData.coins && coinShower.enableEmission == ci)
+			if(userData.fluxCoins == userData.coins && coinShower.enableEmission)
 				coinShower.enableEmission = false;
 
 			effectsTimer += Time.deltaTime;
@@ -1509,13 +1503,11 @@ poradie++;
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition + new Vector3(0.5f, 0, -0.5f));
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[0])]);
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
-		Transform previousObject = null;
-		previousObject = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousObject = linesInfo.lineInfo[ID].lineParent.transform;
 			for(int i = 0; i < 5; i++) {
-				Transform currentObject = null;
 				// lineParent needs five child segments: four between reels plus one leading off
 				// the last reel.
-				currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
+				Transform currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);
 				currentObject.renderer.material = (previousObject.gameObject.renderer.sharedMaterial);
                 currentObject.GetComponent<LineRenderer>().SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
                 currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
@@ -1537,11 +1529,9 @@ poradie++;
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(0, linesInfo.lineInfo[ID].lineBoxPosition - new Vector3(0.5f, 0, 0.5f));
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetPosition(1, linePositions[(linesInfo.lineInfo[ID].lineNumbers[4])]);
         linesInfo.lineInfo[ID].lineParent.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
-		Transform previousObject = null;
-		previousObject = linesInfo.lineInfo[ID].lineParent.transform;
+		Transform previousObject = linesInfo.lineInfo[ID].lineParent.transform;
 			for(int i = 4; i > -1; i--) {
-				Transform currentObject = null;
-				currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);																				
+				Transform currentObject = linesInfo.lineInfo[ID].lineParent.transform.GetChild(i);																				
                 currentObject.GetComponent<LineRenderer>().SetPosition(0, linePositions[(linesInfo.lineInfo[ID].lineNumbers[i])]);
                 currentObject.GetComponent<LineRenderer>().SetWidth(linesInfo.lineWidth, linesInfo.lineWidth);
                 currentObject.renderer.sharedMaterial = (previousObject.renderer.sharedMaterial);
@@ -1656,9 +1646,8 @@ poradie++;
         
     public void RepositionReel(int ID, float yPos)															//This function simply repositions the rell with a chosen y value..
 		{																															//The main reason for this is when we are applying positions in update we can control this better
-			float po = yPos;
 			Vector3 temp = reelInfo[ID].reel.transform.position;
-			temp.y = po;
+			temp.y = yPos;
 			reelInfo[ID].reel.transform.position = temp;
 		}
 
@@ -1714,7 +1703,6 @@ poradie++;
 			Vector3 temp = camera.WorldToScreenPoint(linesInfo.lineInfo[ID1].lineBoxPosition);
 			Vector2 tempPos = new Vector2(temp.x, Screen.height - temp.y);
 			GUI.color = linesInfo.lineInfo[ID1].thisColor;
-			int ID2 = ID1 + 1;
 			
 			GUI.color = Color.black;
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
