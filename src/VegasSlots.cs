@@ -145,7 +145,7 @@ public class VegasSlots : MonoBehaviour
 
 	void Start()
 	{
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		StartCoroutine (showAdd () );
 	}
 

@@ -39,6 +39,11 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Input that the host sets for one frame.</summary>
 	public static class Input
 	{
