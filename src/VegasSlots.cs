@@ -763,8 +763,8 @@ poradie++;
 			{
                 // Free spins grow with scatter count times the excess over two: 3 scatters give 3,
                 // 4 give 8, 5 give 15.
-                int extraScatteplayers = scatters - 2;														//We do -2 because 3 must be in view for pay out anyway..
-                tempScatter = scatters * extraScatteplayers;
+                int extraScatters = scatters - 2;														//We do -2 because 3 must be in view for pay out anyway..
+                tempScatter = scatters * extraScatters;
 			}
 		}
 
