@@ -136,7 +136,7 @@ public class VegasSlots : MonoBehaviour
 		
 	public GameObject[] clickObj;
 
-	bool dpc;
+	bool freeSpinsActive;
 	public GameObject[] reklamy;
 	public Sprite[] spiny;
 	bool autospin;
@@ -575,7 +575,7 @@ public class VegasSlots : MonoBehaviour
 
     public void MaxBet()
     {
-		if(!spinning && !inBonusGame && !scatterSpinning && !dpc)
+		if(!spinning && !inBonusGame && !scatterSpinning && !freeSpinsActive)
 		{
 			lineCount = linesInfo.lineInfo.Length;
 			currentBet = maxBet;
@@ -754,8 +754,8 @@ poradie++;
 		// one.
 		for(int currentIcon = 0; currentIcon < faceIcons.Length; currentIcon ++)							//Check how many scatters we have in view (cheecky little bugger)
 		{
-            // While dpc is set, a spin triggered by free spins cannot win more free spins.
-            if(iconInfo[faceIcons[currentIcon]].iconType == IconInfo.IconType.Scatter && dpc == false)	//Add one to our scatter count for each scatter
+            // While free spins are active, a spin cannot win more free spins.
+            if(iconInfo[faceIcons[currentIcon]].iconType == IconInfo.IconType.Scatter && freeSpinsActive == false)	//Add one to our scatter count for each scatter
 				scatters += 1;																				//Allows us to payout 3 scatter at left starting postion on reel.
 			
 			if(currentIcon == faceIcons.Length - 1)															//If we are at the last icon we can check scatter count and add this to our scatters for the game to finalise how many
@@ -1063,13 +1063,13 @@ poradie++;
 					}
 			
 
-					// Free spins are added only once the reels have stopped, and dpc then locks
-					// bet and line changes until they run out.
+					// Free spins are added only once the reels have stopped, and freeSpinsActive
+					// then locks bet and line changes until they run out.
 					if(tempScatter > 0)	{															//Trigger our scatters as we are now out of the reels.
 						scatterTimer = 2;
 						scattersLeft += tempScatter;
 						tempScatter = 0;
-						dpc = true;
+						freeSpinsActive = true;
 
 						if(tempBonusState == 0 && specialAudio)									//Play a special scatter jingle :)
 							{
@@ -1101,7 +1101,7 @@ poradie++;
 				if(scattersLeft == 0)																//If we don't have any scatters left then lighten buttons...
 					{
 					LightenButtons();
-					dpc = false;
+					freeSpinsActive = false;
 
 					}
 					
@@ -1332,7 +1332,7 @@ poradie++;
 	#region Increase/Decrease LayOut
     public void IncreaseLines()
     {
-		if(!spinning && !inBonusGame && !scatterSpinning && !dpc )
+		if(!spinning && !inBonusGame && !scatterSpinning && !freeSpinsActive )
 		{
 		// Line count wraps between 1 and the number of lines.
 		if(lineCount < linesInfo.lineInfo.Length)
@@ -1356,7 +1356,7 @@ poradie++;
         
         public void DecreaseLines()
     {
-		if(!spinning && !inBonusGame && !scatterSpinning && !dpc)
+		if(!spinning && !inBonusGame && !scatterSpinning && !freeSpinsActive)
 		{
         if(lineCount > 1)
             lineCount -= 1;
@@ -1395,7 +1395,7 @@ poradie++;
 	#region Increase/Decrease Bet
     public void IncreaseBet()
 		{
-		if(!spinning && !inBonusGame && !scatterSpinning && !dpc)
+		if(!spinning && !inBonusGame && !scatterSpinning && !freeSpinsActive)
 		{
         	// Bet index wraps from maxBet to 0 and back.
         	if(currentBet == maxBet)
@@ -1417,7 +1417,7 @@ poradie++;
         
     public void DecreaseBet()
     	{
-		if(!spinning && !inBonusGame && !scatterSpinning && !dpc)
+		if(!spinning && !inBonusGame && !scatterSpinning && !freeSpinsActive)
 		{
 		if(currentBet == 0)
 			currentBet = maxBet;
