@@ -88,16 +88,16 @@ public class Lobby : MonoBehaviour
 				Invoke("stopAnim5",1);
 			}
 
-			// Deleting "Coins" makes help() treat the save as a new game, so coins return to 1000
-			// and level and experience are also reset.
+			// Deleting "Coins" makes LoadUserInfo() treat the save as a new game, so coins return to
+			// 1000 and level and experience are also reset.
 			if(hit.collider.gameObject.name == "Reset") {
 				showAd();
 				audio.PlayOneShot(klip);
 				hit.collider.gameObject.GetComponent<Animator>().Play("Button_anim");
 				PlayerPrefs.DeleteKey("Coins");
-				// This calls help() on the assigned userData object, which may differ from the
-				// clone spawned at start.
-				userData.GetComponent<UserData>().help();
+				// This calls LoadUserInfo() on the assigned userData object, which may differ from
+				// the clone spawned at start.
+				userData.GetComponent<UserData>().LoadUserInfo();
 				Invoke("stopAnim4",1);
 			}
 			if(hit.collider.gameObject.name == "Zvuk") { 

@@ -31,12 +31,12 @@ public class UserData : MonoBehaviour
 	public int incrementMuliplier;
 
 	/// <summary>
-	/// help() runs in both Awake and Start, so the loaded values are set before other Start methods
-	/// run and then read again.
+	/// LoadUserInfo() runs in both Awake and Start, so the loaded values are set before other Start
+	/// methods run and then read again.
 	/// </summary>
-	public void Awake() { help(); }
-	public void Start() { help(); }
-	public void help()
+	public void Awake() { LoadUserInfo(); }
+	public void Start() { LoadUserInfo(); }
+	public void LoadUserInfo()
 	{
 		// A missing "Coins" key means a new game: 1000 coins, level 1 and 1000 experience needed
 		// for the next level.
