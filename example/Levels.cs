@@ -173,13 +173,13 @@ public static class Levels
 			bonusBackground = SpriteObject("Bonus background", 100, 0, 1),
 			bonusAmountText = Text("Picks left", 100, 3),
 			bonusCamera = bonusCamera.GetComponent<Camera>(),
-			winningAmounts = new float[] { 5, 10, 25 },
+			winningAmounts = new float[] { 5, 10, 25, 50, 100 },
 			fadeObjects = new[] { SpriteObject("Machine frame", 0, 0, 1).GetComponent<SpriteRenderer>() },
 		};
 		slots.bonusInfo.bonusText.AddComponent<Animation>();
 		slots.bonusInfo.bonusBackground.AddComponent<AudioSource>();
-		slots.bonusInfo.bonusItemInfo = Enumerable.Range(1, 3).Select(i => {
-			GameObject item = Button("Prize " + i, 96 + 2 * i, 0);
+		slots.bonusInfo.bonusItemInfo = Enumerable.Range(1, 5).Select(i => {
+			GameObject item = Button("Prize " + i, 94 + 2 * i, 0);
 			item.tag = "Item";
 			item.AddComponent<BonusObjectValue>();
 			item.renderer.enabled = item.collider.enabled = false;

@@ -199,29 +199,34 @@ public class SlotTests
 		Assert.Equal(8, Game.Slots.tempScatter);
 	}
 
-	[Fact]
-	public void ThreeBonusIconsOnALineStartPicksThatArePaidAfterTheLast()
+	[Theory]
+	[InlineData("bonus bonus bonus seven bell", 3)]
+	[InlineData("bonus bonus bonus bonus bell", 4)]
+	public void BonusIconsOnALineGiveAPickEachThatArePaidAfterTheLast(string middle, int picks)
 	{
 		Game.Start("CherryPop");
-		Game.Land(Game.Top, "bonus bonus bonus seven bell", Game.Bottom);
+		Game.Land(Game.Top, middle, Game.Bottom);
 		Game.Stop();
 		Assert.Equal("ShowBonusWord", Game.Slots.bonusInfo.bonusText.GetComponent<Animation>().state);
 		Host.Wait(3.2f);
 		Assert.True(Game.Printed("Ad: AdMob banner shown"));
 		Assert.False(Game.Slots.camera.enabled);
-		Assert.Equal("3", Game.Text("Picks left"));
-		float prizes = Game.Slots.bonusInfo.bonusItemInfo.Sum(item => item.@object.GetComponent<BonusObjectValue>().Value);
-		Assert.Equal(40, prizes);
-		Game.Click("Prize 1");
-		Game.Click("Prize 2");
-		Assert.Equal(2, Host.Labels.Count);
-		Game.Click("Prize 3");
+		Assert.Equal(picks.ToString(), Game.Text("Picks left"));
+		Assert.Equal(190, Game.Slots.bonusInfo.bonusItemInfo.Sum(item => item.@object.GetComponent<BonusObjectValue>().Value));
+		float picked = 0;
+		for(int prize = 1; prize <= picks; prize++)
+		{
+			picked += GameObject.Find("Prize " + prize).GetComponent<BonusObjectValue>().Value;
+			Game.Click("Prize " + prize);
+			Assert.Equal(prize, Host.Labels.Count);
+		}
+		Assert.Equal(picked, Host.Labels.Sum(float.Parse));
 		Assert.Equal("0", Game.Text("Picks left"));
 		Host.Wait(1.1f);
 		Assert.True(Game.Slots.camera.enabled);
 		Assert.True(Game.Printed("Ad: AdMob banner hidden"));
 		Assert.All(Game.Slots.reelInfo, r => Assert.True(r.reel.activeSelf));
-		Assert.Equal(1040, Game.Save.coins);
+		Assert.Equal(1000 + picked, Game.Save.coins);
 	}
 
 	[Fact]
